@@ -47,8 +47,8 @@ public class BGLooper : MonoBehaviour
 			// Fixed jump of 12 units. It keeps spacing only if the six obstacles sit 2 units
 			// apart.
 			pos.x += 2 * numObstacles;
-			collider.transform.position = pos;
 			pos.y = UnityEngine.Random.Range (obstacleMin, obstacleMax);
+			collider.transform.position = pos;
 		} else if (collider.gameObject.tag == "Diamond") {
 			Vector3 pos = collider.transform.position;
 			pos.x += 2 * NumDiamond;

@@ -10,7 +10,7 @@ public class GoogleAds : MonoBehaviour
 
     //Private Fields
     //Variables the store the banner.
-    private GoogleMobileAdBanner banner;
+    public static GoogleMobileAdBanner banner; // handed on by StartMenu, kept across level loads
     /// <summary>
     /// Static, so every instance shares one controller.
     /// </summary>

@@ -24,6 +24,7 @@ public class StartMenu : MonoBehaviour
             SA_Singleton<AndroidAdMobController>.instance.Init(GoogleAds.MY_BANNERS_AD_UNIT_ID);
 
             banner = SA_Singleton<AndroidAdMobController>.instance.CreateAdBanner(TextAnchor.UpperCenter, GADBannerSize.BANNER);
+            GoogleAds.banner = banner;
         }
         else
         {
