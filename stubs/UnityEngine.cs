@@ -268,7 +268,7 @@ namespace UnityEngine
 		}
 
 		// One frame of one physics step: Start for new behaviours, FixedUpdate and physics unless
-		// time is frozen, then Update.
+		// time is frozen, then Update. A level asked for is loaded at the end of the frame.
 		public static void Frame ()
 		{
 			foreach (var o in Active ())
@@ -290,6 +290,7 @@ namespace UnityEngine
 				Application.loadedLevel = levelToLoad.Value;
 				levelToLoad = null;
 				Load ();
+				Frame (); // the new level's first frame
 			}
 		}
 
