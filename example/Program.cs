@@ -63,11 +63,13 @@ static class Program
 			if (step == "wait" && float.TryParse (rest, out var seconds))
 				for (int i = 0; i < Math.Round (seconds / Engine.fixedStep); i++)
 					Engine.Frame ();
-			else if (step == "hit" && Find (rest) is GameObject other)
-				Level.objects["Dragon"].SendMessage ("OnCollisionEnter2D", new Collision2D (other));
-			else if (step == "touch" && words.Length == 3 && Find (words[1]) is GameObject a && Find (words[2]) is GameObject b)
-				Engine.Touch (a, b);
-			else if (step != "hit" && step != "touch")
+			else if (step == "hit") {
+				if (Find (rest) is GameObject other)
+					Level.objects["Dragon"].SendMessage ("OnCollisionEnter2D", new Collision2D (other));
+			} else if (step == "touch" && words.Length == 3) {
+				if (Find (words[1]) is GameObject a && Find (words[2]) is GameObject b)
+					Engine.Touch (a, b);
+			} else
 				Console.WriteLine ("Unknown step: " + step + " " + rest);
 			break;
 		}
