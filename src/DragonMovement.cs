@@ -76,6 +76,10 @@ public class DragonMovement : MonoBehaviour
 		var tag = collision.gameObject.tag;
 
 		Debug.Log ("Dragon Triggered: " + collision.gameObject.name);
+		// Once dead, later hits (the ground after a fall) neither replay the death nor reset the cooldown.
+		if (dead) {
+			return;
+		}
 		if (collision.gameObject.tag == "Diamond") {
 				
 		} else {
