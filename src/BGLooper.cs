@@ -19,11 +19,11 @@ public class BGLooper : MonoBehaviour
 	// Use this for initialization
 	void Start ()
 	{
-		GameObject[] fatlips = GameObject.FindGameObjectsWithTag ("Obstacle");
-		foreach (var fatlip in fatlips) {
-			var pos = fatlip.transform.position;
+		GameObject[] obstacles = GameObject.FindGameObjectsWithTag ("Obstacle");
+		foreach (var obstacle in obstacles) {
+			var pos = obstacle.transform.position;
 			pos.y = UnityEngine.Random.Range (obstacleMin, obstacleMax);
-			fatlip.transform.position = pos;
+			obstacle.transform.position = pos;
 		}
 	}
 
