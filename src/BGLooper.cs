@@ -42,7 +42,6 @@ public class BGLooper : MonoBehaviour
 			pos.x += widthOfBGObject * numBGPanels;
 			collider.transform.position = pos;
 		} else if (collider.gameObject.tag == "Obstacle") {
-			float widthOfBGObject = ((BoxCollider2D)collider).size.x *4;
 			Vector3 pos = collider.transform.position;
 			// Fixed jump of 12 units. It keeps spacing only if the six obstacles sit 2 units
 			// apart.

@@ -73,8 +73,6 @@ public class DragonMovement : MonoBehaviour
 
 	void OnCollisionEnter2D (Collision2D collision)
 	{		
-		var tag = collision.gameObject.tag;
-
 		Debug.Log ("Dragon Triggered: " + collision.gameObject.name);
 		// Once dead, later hits (the ground after a fall) neither replay the death nor reset the cooldown.
 		if (dead) {

@@ -148,7 +148,6 @@ namespace UnityEngine
 
 	public class BoxCollider2D : Collider2D
 	{
-		public Vector2 size;
 	}
 
 	public class Collision2D
