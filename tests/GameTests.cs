@@ -67,7 +67,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void J1_FirstLoadShowsMenuFrozenWithABanner_LaterLoadsDoNot ()
+	public void FirstLoadShowsMenuFrozenWithABanner_LaterLoadsDoNot ()
 	{
 		int banners = ads.banners.Count;
 		Load (firstTime: true);
@@ -87,7 +87,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void J2_TapFlapsAtTheNextPhysicsStep_AndEachStepPushesRight ()
+	public void TapFlapsAtTheNextPhysicsStep_AndEachStepPushesRight ()
 	{
 		for (int i = 0; i < 10; i++)
 			Score.AddPoint ();
@@ -103,7 +103,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void J2_NoFlapOnAButton_NothingMovesWhileFrozen ()
+	public void NoFlapOnAButton_NothingMovesWhileFrozen ()
 	{
 		Tap (onButton: true);
 		Engine.Frame ();
@@ -129,7 +129,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void J3_ObstacleKills_ThenATapAfterThreeSecondsReloads ()
+	public void ObstacleKills_ThenATapAfterThreeSecondsReloads ()
 	{
 		var dragon = Find ("Dragon");
 		Hit ("Diamond1");
@@ -150,7 +150,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void J3_FireballExplodesAndPinsTheDragon ()
+	public void FireballExplodesAndPinsTheDragon ()
 	{
 		Hit ("Fireball");
 		Assert.True (Dead);
@@ -161,7 +161,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void J4_GatesScore_NotOnceDead_HighScoreSavedOnTeardown ()
+	public void GatesScore_NotOnceDead_HighScoreSavedOnTeardown ()
 	{
 		int best = PlayerPrefs.GetInt ("highScore", 0) + 1;
 		for (int i = 0; i < best; i++)
@@ -177,7 +177,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void J5_GemGivesAPointAndJumpsAhead_NotOnceDead ()
+	public void GemGivesAPointAndJumpsAhead_NotOnceDead ()
 	{
 		Assert.InRange (Position ("Diamond1").y, 0.25f, 1.8f);
 		Find ("Diamond1").transform.position = new Vector3 (5, 9, 0);
@@ -193,7 +193,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void J6_LooperMovesPanelsObstaclesAndGemsAhead ()
+	public void LooperMovesPanelsObstaclesAndGemsAhead ()
 	{
 		Assert.InRange (Position ("Obstacle6").y, 0.12f, 1f);
 		foreach (var (name, jump, min, max) in new[] { ("Background1", 7.68f, 0f, 0f), ("Ground2", 7.68f, -1f, -1f), ("Obstacle1", 12f, 0.12f, 1f), ("Diamond1", 12f, 0.25f, 1.8f) }) {
@@ -207,7 +207,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void J7_FireballComesInAtTheFrontAndResetsAtTheBack_NotOnceDead ()
+	public void FireballComesInAtTheFrontAndResetsAtTheBack_NotOnceDead ()
 	{
 		Assert.Contains ("Triggered: Fireball", Output (() => Touch ("FrontLooper", "Fireball")));
 		Assert.InRange (Position ("Fireball").y, 0.25f, 1.8f);
@@ -227,7 +227,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void J8_CameraKeepsItsGapToThePlayer_OrLogsWithoutOne ()
+	public void CameraKeepsItsGapToThePlayer_OrLogsWithoutOne ()
 	{
 		var camera = Position ("Main Camera");
 		float gap = camera.x - Position ("Dragon").x;
@@ -240,7 +240,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void J9_PauseShowsQuit_SoundToggles_QuitQuits ()
+	public void PauseShowsQuit_SoundToggles_QuitQuits ()
 	{
 		var buttons = Find ("Buttons").GetComponent<Buttons> ();
 		Assert.False (Find ("Quit").activeSelf);
@@ -257,7 +257,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void J10_AdButtonsShowAndHideTheGamesBanner_AfterAReloadToo ()
+	public void AdButtonsShowAndHideTheGamesBanner_AfterAReloadToo ()
 	{
 		Load (firstTime: true);
 		var banner = ads.banners.Last ();
@@ -270,7 +270,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void J11_KeyboardWalksBothWaysAndJumps ()
+	public void KeyboardWalksBothWaysAndJumps ()
 	{
 		var body = Find ("Dragon").GetComponent<Rigidbody2D> ();
 		body.isKinematic = true;
